@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace evvovel
+{
+    public partial class TambahTitikBencana : ContentPage
+    {
+    }
+}
