@@ -11,6 +11,11 @@ namespace appglobal {
     /// trip.
     /// </summary>
     class DataFeeder {
+        public static List<m_jenis_ppks> m_jenis_ppks = get_m_jenis_ppks();
+        public static List<m_sub_jenis_ppks> m_sub_jenis_ppks = get_m_sub_jenis_ppks();
+        public static List<m_kebutuhan_anak> m_kebutuhan_anak = get_m_kebutuhan_anak();
+        public static List<m_kebutuhan_lansia> m_kebutuhan_lansia = get_m_kebutuhan_lansia();
+
         /// <summary>
         /// Ids run 1 to 89 with no gaps. After 1 ("BELUM/TIDAK BEKERJA") the entries are
         /// alphabetical, and 89 ("LAINNYA") is last. A new entry with id 90 must be placed above

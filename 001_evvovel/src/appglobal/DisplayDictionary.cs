@@ -1,6 +1,3 @@
-using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.Behaviors;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
@@ -10,9 +7,9 @@ namespace appglobal
 {
     class DisplayDictionary
     {
-        public static FontImageSource GetFaIcon(string icon, string color_hex = "#FFFFFF", int size = 20)
+        public static FontImageSource GetFaIcon(string icon, string hexacolor = "#FFFFFF", int pixel = 20)
         {
-            var color = Color.FromHex(color_hex);
+            var color = Color.FromHex(hexacolor);
 
             // FontFamily must name a registered font. Color.FromHex accepts #RGB, #RRGGBB or
             // #AARRGGBB.
@@ -20,7 +17,7 @@ namespace appglobal
             {
                 FontFamily = "FontAwesome5Regular",
                 Glyph = icon,
-                Size = size,
+                Size = pixel,
                 Color = color,
             };
         }

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.IO;
 using Xamarin.Essentials;
 using FFImageLoading.Transformations;
-using FFImageLoading.Extensions;
 using FFImageLoading.Work;
 using FFImageLoading;
 using Xamarin.Forms;

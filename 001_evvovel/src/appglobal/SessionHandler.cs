@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 
 using Newtonsoft.Json;
 using Xamarin.Forms;
-using setting;
 using appglobal;
 using evvovel;
 using evvovel.classes.notification;

@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using System.ComponentModel;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Internals;
-using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Helpers;
 
 namespace appglobal

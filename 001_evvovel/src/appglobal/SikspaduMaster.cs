@@ -73,7 +73,8 @@ namespace appglobal
 		public virtual int validitas_bencana {get;set;}
 		public virtual IList<pskb_bencana_detil> pskb_bencana_detil {get;set;}
 		public virtual IList<map_jenis_bencana> map_jenis_bencana {get;set;}
-		public virtual IList<pskb_foto_bencana> pskb_foto_bencana {get;set;}
+		public virtual List<pskb_foto_bencana> pskb_foto_bencana {get;set;}
+		public virtual bool StatusRealisasi {get;set;}
 		/// <summary>
 		/// Uses the event time waktu_kejadian_bencana, not tanggal_diproses, in day-month-year
 		/// form.

@@ -1,15 +1,10 @@
 using appglobal;
 using FFImageLoading;
-using FFImageLoading.Config;
 using Plugin.FirebasePushNotification;
-using Plugin.FirebasePushNotification.Abstractions;
 using evvovel.classes.notification;
-using evvovel.Model;
-using evvovel.pages.view;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

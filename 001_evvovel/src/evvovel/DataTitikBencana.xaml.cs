@@ -8,8 +8,6 @@ using Xamarin.Forms.Internals;
 using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
-using Xamarin.CommunityToolkit.Core;
-using Xamarin.CommunityToolkit.UI.Views;
 using appglobal;
 using Xamarin.Essentials;
 using Newtonsoft.Json;

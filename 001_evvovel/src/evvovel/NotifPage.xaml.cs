@@ -27,7 +27,7 @@ namespace evvovel {
         {
             base.OnAppearing();
             // Runs each time the page becomes visible again, not only when it is first built.
-            evvovel.appglobal.SessionHandler.TemperedChecking();
+            appglobal.SessionHandler.TemperedChecking();
         }
     }
 }

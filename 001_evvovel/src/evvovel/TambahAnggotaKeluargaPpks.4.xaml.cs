@@ -5,11 +5,8 @@ using System.Linq;
 
 using Xamarin.Forms;
 using appglobal;
-using static appglobal.appsession;
-using static appglobal.applibrary;
 using Xamarin.Essentials;
 using Newtonsoft.Json;
-using Xamarin.CommunityToolkit.Extensions;
 using System.Threading.Tasks;
 using System.Net.Http;
 

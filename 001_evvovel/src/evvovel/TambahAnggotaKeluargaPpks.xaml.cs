@@ -11,8 +11,6 @@ using static appglobal.AppGlobal;
 using System.Net.Http;
 using Newtonsoft.Json;
 using static appglobal.GeoApiHandler;
-using static appglobal.ForwardRefference;
-using static appglobal.IndividualAssessmentHandler;
 using static appglobal.PpksApiHandler;
 using static appglobal.DisplayDictionary;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

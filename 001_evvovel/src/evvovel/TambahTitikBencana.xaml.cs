@@ -8,9 +8,7 @@ using Newtonsoft.Json;
 using System.Linq;
 using FFImageLoading.Forms;
 using FFImageLoading;
-using Xamarin.CommunityToolkit.UI.Views;
 using FFImageLoading.Transformations;
-using static Xamarin.Essentials.Permissions;
 
 namespace evvovel
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using evvovel.appglobal;
+using appglobal;
 using System.Net.Http;
 using System.Linq;
 using Newtonsoft.Json;

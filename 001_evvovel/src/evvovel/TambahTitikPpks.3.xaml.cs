@@ -8,9 +8,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Diagnostics;
 using Newtonsoft.Json;
-using evvovel.MobileApiService;
 using System.Net.Http.Headers;
-using evvovel.Views;
 using appglobal;
 
 namespace evvovel

@@ -2,7 +2,7 @@ using FFImageLoading;
 using FFImageLoading.Transformations;
 using Newtonsoft.Json;
 using evvovel;
-using evvovel.appglobal;
+using appglobal;
 using System;
 using System.Globalization;
 using System.Net.Http;
@@ -10,9 +10,7 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static evvovel.appglobal.appglobal;
-using static evvovel.appglobal.AppGlobal;
-using static evvovel.appglobal.DataHandling;
+using static appglobal.AppGlobal;
 
 namespace evvovel {
 	public partial class TambahTitikPpks : ContentPage {

@@ -11,7 +11,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
-using static appglobal.globalclass;
 using static appglobal.PpksApiHandler;
 using static evvovel.App;
 

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Xamarin.CommunityToolkit.UI.Views.Options;
-using Xamarin.CommunityToolkit.Extensions;
 using Newtonsoft.Json;
 
 using appglobal;

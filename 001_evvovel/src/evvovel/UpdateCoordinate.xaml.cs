@@ -1,6 +1,5 @@
 namespace evvovel
 {
-    using evvovel.Controller;
     using System;
     using Xamarin.Essentials;
     using Xamarin.Forms;
