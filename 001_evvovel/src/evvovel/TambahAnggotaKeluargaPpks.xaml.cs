@@ -281,6 +281,7 @@ namespace evvovel
             LksAnakDropDown.ItemsSource = m_lks_anak;
             LksAnakDropDown.ItemDisplayBinding = new Binding("nama_lembaga");
             LksAnakDropDown.SelectedIndex = 0;
+            filtered_m_lks_anak = m_lks_anak;
 
             // The guardian pickers share the member's sex, marital-status and province lists.
             // InitDisplayData loads those before any category branch runs, so this method must
