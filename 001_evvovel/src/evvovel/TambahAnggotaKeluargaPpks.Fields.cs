@@ -14,6 +14,11 @@ namespace evvovel
         private Guid ppks_assessment_id;
         private DataTitikPpks parent_page;
         private string sikspadu_transaction_table;
+        /// <summary>
+        /// InitCategory started by the constructor; InitDisplayData awaits it before filling the
+        /// category section.
+        /// </summary>
+        private System.Threading.Tasks.Task category_task;
 
         /// <summary>
         /// True after CheckNIK found the NIK in DTKS; sent as flag_dtks on save.

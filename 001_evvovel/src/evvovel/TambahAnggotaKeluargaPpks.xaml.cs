@@ -68,11 +68,10 @@ namespace evvovel
                 this.parent_page = parent_page;
                 this.sikspadu_transaction_table = sikspadu_transaction_table;
 
-                // category stays "" until the global-assessment response arrives, and no category
-                // section below is initialised while it is empty. InitDisplayData reads category
-                // only after its own first await, so the sections appear only if that response has
-                // arrived by then.
-                InitCategory(sikspadu_transaction_table);
+                // category stays "" until the global-assessment response arrives. InitDisplayData
+                // awaits this task before it picks the category section, so the section is filled
+                // whichever of the two responses arrives first.
+                category_task = InitCategory(sikspadu_transaction_table);
             }
             catch (Exception)
             {
@@ -165,7 +164,8 @@ namespace evvovel
             // category-specific sections are filled.
             init_done = true;
             // Reads category and sikspadu_transaction_table, both of which are assigned by the
-            // constructor after this method first yields.
+            // constructor after this method first yields; category once InitCategory has finished.
+            await category_task;
             if (category == "Anak")
             {
                 // Only "assessment-anak" shows the HAN location and child-needs inputs, and the
@@ -210,7 +210,7 @@ namespace evvovel
         /// Looks up the category of the given transaction table in the global assessment reference
         /// data. InitDisplayData uses that category to choose which section to fill.
         /// </summary>
-        private async void InitCategory(string sikspadu_transaction_table)
+        private async System.Threading.Tasks.Task InitCategory(string sikspadu_transaction_table)
         {
             AppResponseMessage response = await PpksApiHandler.getGlobalAssessment();
             // With no data the page shows a warning and pops itself, so the form is never filled.
