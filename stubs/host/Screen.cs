@@ -44,7 +44,10 @@ namespace evvovel.host
                 }
                 text.AppendLine(line.ToString());
             }
-            CollectNames(shown);
+            for (Element page = shown; page is Page; page = page.Parent)
+            {
+                CollectNames((Page)page);
+            }
             if (shown is ContentPage content && content.Content != null)
             {
                 Walk(content.Content, 0);
