@@ -217,6 +217,11 @@ namespace evvovel.host
                 {
                     return "a dialog is open: answer it first";
                 }
+                if (verb == "tap" || verb == "refresh")
+                {
+                    // A button may also be named by its text, which can hold spaces.
+                    arg = line.Substring(verb.Length).Trim();
+                }
                 var target = screen.Find(arg);
                 if (target == null)
                 {

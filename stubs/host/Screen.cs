@@ -66,7 +66,8 @@ namespace evvovel.host
             {
                 return n >= 1 && n <= numbered.Count ? numbered[n - 1] : null;
             }
-            return numbered.FirstOrDefault(e => names.TryGetValue(e, out var name) && name == key);
+            return numbered.FirstOrDefault(e => names.TryGetValue(e, out var name) && name == key)
+                ?? numbered.FirstOrDefault(e => e is Button button && button.Text?.Trim() == key.Trim());
         }
 
         public bool ItemOf(Element element, out VisualElement itemsView, out object item)
