@@ -46,6 +46,7 @@ namespace EvvovelServer
             Sdm.Load(state);
             Wiladm.Load(state);
             Geotag.Load(state);
+            Pskb.Load(state);
 
             builder.Services.AddSingleton(state);
             var app = builder.Build();
@@ -56,6 +57,7 @@ namespace EvvovelServer
             Sdm.Map(app, state);
             Wiladm.Map(app, state);
             Geotag.Map(app, state);
+            Pskb.Map(app, state);
             return app;
         }
     }
