@@ -131,7 +131,7 @@ namespace evvovel {
 					// of the camera.
 					var res = await MediaPicker.CapturePhotoAsync();
 					if (res != null) {
-						string path_foto = await evvovel.appglobal.ImageHandler.SavePhotoToCacheAsync(res);
+						string path_foto = await appglobal.ImageHandler.SavePhotoToCacheAsync(res);
 						Console.WriteLine("CapturePhotoAsync COMPLETED: " + path_foto);
 
 						// The message must match one of these keys exactly. Any other text still
@@ -196,7 +196,7 @@ namespace evvovel {
 						var cts = new System.Threading.CancellationTokenSource();
 						location = await Geolocation.GetLocationAsync(request, cts.Token);
 						if (location != null) {
-							label_accuracy.Text = string.Format("Data GPS Berhasil Diambil! (Akurasi {0} meter)", pembulatan2Digit(location.Accuracy.Value));
+							label_accuracy.Text = string.Format("Data GPS Berhasil Diambil! (Akurasi {0} meter)", location.Accuracy.Value.pembulatan2Digit());
 							// Coordinates are formatted with en-US culture so the decimal
 							// separator is always a dot, whatever the device locale; -7.25 stays
 							// "-7.25" instead of "-7,25".
@@ -208,7 +208,7 @@ namespace evvovel {
 						}
 					}
 					else if (location != null) {
-						label_accuracy.Text = string.Format("Data GPS Berhasil Diambil! (Akurasi {0} meter)", pembulatan2Digit(location.Accuracy.Value));
+						label_accuracy.Text = string.Format("Data GPS Berhasil Diambil! (Akurasi {0} meter)", location.Accuracy.Value.pembulatan2Digit());
 						label_lat.Text = location.Latitude.ToString(CultureInfo.CreateSpecificCulture("en-US"));
 						label_lon.Text = location.Longitude.ToString(CultureInfo.CreateSpecificCulture("en-US"));
 					}
@@ -249,7 +249,7 @@ namespace evvovel {
 				try {
 					var res = await MediaPicker.CapturePhotoAsync();
 					if (res != null) {
-						string path_foto = await evvovel.appglobal.ImageHandler.SavePhotoToCacheAsync(res);
+						string path_foto = await appglobal.ImageHandler.SavePhotoToCacheAsync(res);
 						Console.WriteLine("CapturePhotoAsync COMPLETED: " + path_foto);
 
 						if (message == "Bukti Ayah Meninggal") {
