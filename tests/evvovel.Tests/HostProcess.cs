@@ -67,7 +67,19 @@ namespace evvovel.Tests
             return Screen;
         }
 
+        /// <summary>Waits for the prompt; a host that hangs fails the test instead of stalling it.</summary>
         string ReadToPrompt()
+        {
+            var read = System.Threading.Tasks.Task.Run(ReadToPromptCore);
+            if (!read.Wait(TimeSpan.FromMinutes(2)))
+            {
+                process.Kill(true);
+                throw new TimeoutException("the host gave no prompt:\n" + Log);
+            }
+            return read.Result;
+        }
+
+        string ReadToPromptCore()
         {
             var text = new StringBuilder();
             var reader = process.StandardOutput;
