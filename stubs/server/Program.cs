@@ -45,6 +45,7 @@ namespace EvvovelServer
             Auth.Load(state);
             Sdm.Load(state);
             Wiladm.Load(state);
+            Ppks.Load(state);
 
             builder.Services.AddSingleton(state);
             var app = builder.Build();
@@ -54,6 +55,7 @@ namespace EvvovelServer
             Auth.Map(app, state);
             Sdm.Map(app, state);
             Wiladm.Map(app, state);
+            Ppks.Map(app, state);
             return app;
         }
     }
