@@ -47,6 +47,7 @@ namespace EvvovelServer
             Wiladm.Load(state);
             Geotag.Load(state);
             Pskb.Load(state);
+            Ppks.Load(state);
 
             builder.Services.AddSingleton(state);
             var app = builder.Build();
@@ -58,6 +59,7 @@ namespace EvvovelServer
             Wiladm.Map(app, state);
             Geotag.Map(app, state);
             Pskb.Map(app, state);
+            Ppks.Map(app, state);
             return app;
         }
     }
