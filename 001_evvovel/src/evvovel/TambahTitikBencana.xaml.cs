@@ -107,6 +107,7 @@ namespace evvovel
                             category = "-",
                             source = "-",
                             title = "Laporan Bencana Mandiri",
+                            title_text = "Laporan Bencana Mandiri",
                             id_kabkot = null, 
                             id_provinsi = null, 
                             id_kecamatan = null, 
