@@ -339,9 +339,6 @@ public static class Geotag
             sebagian_besar_dinding_terbuat_dari_bambu_kawat_kayu = Yes("sebagian_besar_dinding_terbuat_dari_bambu_kawat_kayu"),
             rumah_tangga_tidak_memiliki_fasilitas_buang_air_sendiri = No("rumah_tangga_memiliki_fasilitas_buang_air_sendiri"),
             penerangan_listrik_dari_pln_450_watt_atau_bukan_listrik = Yes("penerangan_listrik_dari_pln_450_watt_atau_bukan_listrik"),
-            // DataTitik.xaml's list item binds these two names.
-            nama_krt = g.NAMA_PENERIMA,
-            nik_krt = g.nik,
         };
     }
 
