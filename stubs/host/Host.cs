@@ -384,6 +384,10 @@ namespace evvovel.host
             {
                 return "it takes no text";
             }
+            if (input.IsReadOnly)
+            {
+                return "it is read-only";
+            }
             input.SetValue(isFocusedKey, true);
             switch (input)
             {
