@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using appglobal;
@@ -55,21 +53,12 @@ namespace evvovel.Tests
             Assert.Equal("", FileHandler.ReadString("test.dat"));
         }
 
-        static string ClosedAddress()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return "http://127.0.0.1:" + port;
-        }
-
         [Fact]
         public async Task A_saved_login_reads_back_and_a_damaged_one_counts_as_none()
         {
             var folder = Directory.CreateTempSubdirectory("evvovel-session-").FullName;
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
-            Environment.SetEnvironmentVariable("SAGIS_URL", ClosedAddress());
+            Environment.SetEnvironmentVariable("SAGIS_URL", Stage.ClosedAddress());
             Assert.True(await SessionHandler.SaveLogin("andi", new login_data { AccessToken = "token-1", Role = "Pekerja Sosial", UserFullName = "Andi" }));
             Assert.Equal("token-1", SessionHandler.GetSavedLogin().login_data.AccessToken);
             Assert.Equal("andi", AppGlobal.get_user_name());
@@ -86,7 +75,7 @@ namespace evvovel.Tests
             var alive = await ApiAccessor.post_api_data(stage.Url, "/mvv/auth/ct", null);
             Assert.Equal("False", alive.data.ToString());
             Assert.IsType<JArray>((await ApiAccessor.get_api_data(stage.Url, "/mvv/wiladm/get_propinsi")).data);
-            await Assert.ThrowsAnyAsync<Exception>(() => ApiAccessor.get_api_data(ClosedAddress(), "/mvv/auth/gavan"));
+            await Assert.ThrowsAnyAsync<Exception>(() => ApiAccessor.get_api_data(Stage.ClosedAddress(), "/mvv/auth/gavan"));
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using EvvovelServer;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
@@ -34,6 +36,16 @@ namespace evvovel.Tests
             server = StandInServer.Create(args.ToArray());
             server.StartAsync().GetAwaiter().GetResult();
             Url = server.Urls.First();
+        }
+
+        /// <summary>An address on this machine where nothing listens.</summary>
+        public static string ClosedAddress()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return "http://127.0.0.1:" + port;
         }
 
         /// <summary>Starts the program; a data folder of an earlier run is a restart of the same install.</summary>

@@ -1,24 +1,13 @@
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 namespace evvovel.Tests
 {
     public class StartTests
     {
-        static string UnusedAddress()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return "http://127.0.0.1:" + port;
-        }
-
         [Fact]
         public void Without_a_server_the_login_page_goes_offline_and_reconnect_checks_again()
         {
-            using var host = new HostProcess(UnusedAddress());
+            using var host = new HostProcess(Stage.ClosedAddress());
             Assert.Contains("== Login NORROFEN Mobile ==", host.Screen);
             Assert.Contains("alert: Tidak Ada Koneksi", host.Screen);
 
