@@ -9,7 +9,7 @@ namespace evvovel.Tests
     public class PpksAssessmentTests
     {
         /// <summary>andi with camera and GPS, on the assessment page, past the chosen assignment.</summary>
-        static HostProcess Open(Stage stage, string assignment, HostProcess host = null)
+        internal static HostProcess Open(Stage stage, string assignment, HostProcess host = null)
         {
             host ??= stage.LogIn("andi", "andi123", new Dictionary<string, string> { ["EVVOVEL_PHOTO"] = Screens.Photo(), ["EVVOVEL_LOCATION"] = "-6.87,107.58" });
             host.Do("tap InsertPpksButton");
@@ -18,7 +18,7 @@ namespace evvovel.Tests
             return host;
         }
 
-        static string CheckNik(HostProcess host, string nik, string nama)
+        internal static string CheckNik(HostProcess host, string nik, string nama)
         {
             host.Do("type NikSearch " + nik);
             host.Do("type NamaSearch " + nama);
@@ -26,7 +26,7 @@ namespace evvovel.Tests
         }
 
         /// <summary>The civil-registry identity of a member of the Sarijadi family (seed "ppks.capil").</summary>
-        static string Identity(HostProcess host, string sex, string status, string birth, string mother, string job)
+        internal static string Identity(HostProcess host, string sex, string status, string birth, string mother, string job, string next = "Lanjut >>")
         {
             host.Do("answer Ok");
             foreach (var command in new[]
@@ -39,11 +39,11 @@ namespace evvovel.Tests
             {
                 host.Do(command);
             }
-            return host.Do("tap Lanjut >>");
+            return host.Do("tap " + next);
         }
 
         /// <summary>"Tidak" to every question asked (1, 2, 4, 5, 6, 7), then the surveyor's verdict.</summary>
-        static void Questionnaire(HostProcess host, string verdict)
+        internal static void Questionnaire(HostProcess host, string verdict)
         {
             for (int i = 0; i < 6; i++)
             {
@@ -55,7 +55,7 @@ namespace evvovel.Tests
         }
 
         /// <summary>Checks the items of a multi-select by their numbers on its page.</summary>
-        static void Choose(HostProcess host, string picker, params int[] items)
+        internal static void Choose(HostProcess host, string picker, params int[] items)
         {
             host.Do("tap " + picker);
             foreach (var item in items)
@@ -65,7 +65,7 @@ namespace evvovel.Tests
             host.Do("tap Selesai");
         }
 
-        static void Photo(HostProcess host, string button)
+        internal static void Photo(HostProcess host, string button)
         {
             host.Do("tap " + button);
             host.Do("answer Ok");
@@ -73,7 +73,7 @@ namespace evvovel.Tests
         }
 
         /// <summary>Person's photo, descriptions, home photo, Simpan Data and "Ya" to the confirmation.</summary>
-        static string Save(HostProcess host)
+        internal static string Save(HostProcess host)
         {
             Photo(host, "DokumentasiIndividuButton");
             host.Do("tap Lanjut >>");
@@ -83,14 +83,14 @@ namespace evvovel.Tests
             return Confirm(host);
         }
 
-        static string Confirm(HostProcess host)
+        internal static string Confirm(HostProcess host)
         {
             var screen = host.Do("tap SimpanDataButton");
             return screen.Contains("buttons: Ya | Tidak") ? host.Do("answer Ya") : screen;
         }
 
         /// <summary>The child form's choices, with the parents of the Sarijadi family (father's name as given).</summary>
-        static void Child(HostProcess host, string status, string father)
+        internal static void Child(HostProcess host, string status, string father)
         {
             foreach (var command in new[]
             {
@@ -106,7 +106,7 @@ namespace evvovel.Tests
         }
 
         /// <summary>A person of the register (seed "ppks.dtks"), past the NIK check to the questionnaire.</summary>
-        static HostProcess OpenRegistered(Stage stage, string assignment, string nik, string nama)
+        internal static HostProcess OpenRegistered(Stage stage, string assignment, string nik, string nama)
         {
             var host = Open(stage, assignment);
             CheckNik(host, nik, nama);

@@ -337,7 +337,7 @@ namespace evvovel
             {
                 displayLoader();
                 AppResponseMessage response = await PpksApiHandler.deleteIndividu(ppks_assessment_individu_id);
-                if (response.status)
+                if (response != null && response.status)
                 {
                     // A null server message shows as an empty alert.
                     await DisplayAlert("Info", response.message ?? "", "Ok");
@@ -347,7 +347,7 @@ namespace evvovel
                 }
                 else
                 {
-                    await DisplayAlert("Peringatan", response.message ?? "", "Ok");
+                    await DisplayAlert("Peringatan", response?.message ?? "", "Ok");
                     displayListData();
                 }
                 viewAnggotaKeluarga.IsVisible = false;
