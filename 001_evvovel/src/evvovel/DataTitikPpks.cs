@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using FFImageLoading.Forms;
 using System.Xml.Serialization;
 using Xamarin.Essentials;
-using FontAwesome;
 using appglobal;
 namespace evvovel{
 	public partial class DataTitikPpks:ContentPage

@@ -106,6 +106,7 @@ namespace evvovel
         }
         void projectList()
         {
+            lokasiSurveyCv.ItemTemplate = new DataTemplate(LoadDataTemplate);
             lokasiSurveyCv.ItemsSource = filtered_ppks_assessment_public_data;
 			// The title count follows the shown list, so it drops while a filter is active.
 			titleBar.Text = "  DATA LAPORAN PPKS ("+filtered_ppks_assessment_public_data.Count.ToString()+")";
