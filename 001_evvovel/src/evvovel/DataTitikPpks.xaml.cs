@@ -276,6 +276,7 @@ namespace evvovel
 			if(attch.sikspadu_transaction_table == "assessment-keluarga-miskin")
 			{
                 updateDeskripsi.IsVisible = false;
+                updateKondisi.IsVisible = true;
 			}
             else
             {
