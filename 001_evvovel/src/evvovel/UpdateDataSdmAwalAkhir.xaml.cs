@@ -165,7 +165,7 @@ namespace evvovel
         //jabatan
         private async void GetJabatanSdmData()
         {
-            displayLoader();
+            displayLoader2();
 
             try
             {
