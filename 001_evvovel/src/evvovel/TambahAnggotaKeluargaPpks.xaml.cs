@@ -58,12 +58,6 @@ namespace evvovel
             try
             {
                 InitializeComponent();
-                // InitDisplayData is async void, so it returns to this constructor at its first
-                // await, and the fields below are assigned after that. Only its synchronous start
-                // is covered by this catch. Exceptions thrown after an await in it or in
-                // InitCategory do not reach the catch.
-                InitDisplayData();
-
                 this.ppks_assessment_id = ppks_assessment_id;
                 this.parent_page = parent_page;
                 this.sikspadu_transaction_table = sikspadu_transaction_table;
@@ -72,6 +66,12 @@ namespace evvovel
                 // awaits this task before it picks the category section, so the section is filled
                 // whichever of the two responses arrives first.
                 category_task = InitCategory(sikspadu_transaction_table);
+
+                // InitDisplayData is async void, so it returns to this constructor at its first
+                // await; the fields above are assigned before it starts. Only its synchronous start
+                // is covered by this catch. Exceptions thrown after an await in it or in
+                // InitCategory do not reach the catch.
+                InitDisplayData();
             }
             catch (Exception)
             {
@@ -163,8 +163,8 @@ namespace evvovel
             // Set after the shared pickers have their items and initial selections, and before the
             // category-specific sections are filled.
             init_done = true;
-            // Reads category and sikspadu_transaction_table, both of which are assigned by the
-            // constructor after this method first yields; category once InitCategory has finished.
+            // Reads category and sikspadu_transaction_table: the table is assigned by the
+            // constructor before this method starts; category once InitCategory has finished.
             await category_task;
             if (category == "Anak")
             {
