@@ -81,14 +81,29 @@ public sealed class PpksCase
     };
 }
 
+/// <summary>
+/// The identity a register or prelist row holds for its person, in the spellings the app posts
+/// (kelurahan id, "Laki-Laki"/"Perempuan", DataFeeder's marital statuses, tgl_lahir dd-MM-yyyy).
+/// A member posted with flag_dtks 1 is stored with these; an empty field keeps the posted value.
+/// </summary>
+public class PpksIdentitas
+{
+    public string no_kk { get; set; } = "";
+    public string id_wilayah { get; set; } = "";
+    public string alamat_ktp { get; set; } = "";
+    public string jenis_kelamin { get; set; } = "";
+    public string status_perkawinan { get; set; } = "";
+    public string tmp_lahir { get; set; } = "";
+    public string tgl_lahir { get; set; } = "";
+}
+
 /// <summary>A prelist row: its table, its user and the client's prelist_survey fields.</summary>
-public sealed class PpksPrelistRow
+public sealed class PpksPrelistRow : PpksIdentitas
 {
     public string sikspadu_transaction_table { get; set; } = "";
     public string user_name { get; set; } = "";
     public string nik { get; set; } = "";
     public string nama { get; set; } = "";
-    public string no_kk { get; set; } = "";
     public string kec_name { get; set; } = "";
     public string kel_name { get; set; } = "";
     public string alamat { get; set; } = "";
@@ -118,7 +133,7 @@ public sealed class PpksPrelistRow
     };
 }
 
-public sealed class PpksDtksPerson
+public sealed class PpksDtksPerson : PpksIdentitas
 {
     public string nik { get; set; } = "";
     public string nama { get; set; } = "";
@@ -540,6 +555,15 @@ public static partial class Ppks
     static bool IsAssignable(State state, User user, string table, int id) =>
         state.PpksTypes.Any(t => t.sikspadu_transaction_table == table && t.sikspadu_transaction_id == id)
         || state.PpksCases.Any(c => c.user_name == user.UserName && c.sikspadu_transaction_table == table && c.sikspadu_transaction_id == id);
+
+    /// <summary>The register row of the NIK, else (with a table) the user's prelist row of it.</summary>
+    static PpksIdentitas? IdentitasOf(State state, User user, string? table, string nik)
+    {
+        lock (state.Sync)
+        {
+            return (PpksIdentitas?)state.PpksDtks.GetValueOrDefault(nik) ?? (table == null ? null : PrelistRowOf(state, user, table, nik));
+        }
+    }
 
     static PpksPrelistRow? PrelistRowOf(State state, User user, string table, string nik) =>
         state.PpksPrelists.FirstOrDefault(r => r.user_name == user.UserName && r.sikspadu_transaction_table == table && r.nik == nik);

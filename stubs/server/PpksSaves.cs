@@ -148,10 +148,11 @@ public static partial class Ppks
     static bool IsMode(string mode) => mode is "insert" or "update";
 
     /// <summary>
-    /// Reads the person block (and the category's detail block) into a new member. Null when all
-    /// is well, else the refusal; absent fields are left to fields.Missing.
+    /// Reads the person block (and the category's detail block) into a new member; a flag_dtks 1
+    /// person takes the identity identitasOf holds for the NIK. Null when all is well, else the
+    /// refusal; absent fields are left to fields.Missing.
     /// </summary>
-    static string? ReadMember(Fields fields, string? category, out PpksIndividu member)
+    static string? ReadMember(Fields fields, string? category, Func<string, PpksIdentitas?> identitasOf, out PpksIndividu member)
     {
         member = new PpksIndividu
         {
@@ -203,6 +204,18 @@ public static partial class Ppks
             return "flag_dtks tidak valid";
         }
         member.flag_dtks = flag;
+        // The page locks the identity of a person it found and posts that form's defaults.
+        if (flag == 1 && identitasOf(member.nik) is { } identitas)
+        {
+            static string Held(string held, string posted) => held != "" ? held : posted;
+            member.no_kk = Held(identitas.no_kk, member.no_kk);
+            member.id_wilayah = Held(identitas.id_wilayah, member.id_wilayah);
+            member.alamat_ktp = Held(identitas.alamat_ktp, member.alamat_ktp);
+            member.jenis_kelamin = Held(identitas.jenis_kelamin, member.jenis_kelamin);
+            member.status_perkawinan = Held(identitas.status_perkawinan, member.status_perkawinan);
+            member.tmp_lahir = Held(identitas.tmp_lahir, member.tmp_lahir);
+            tglLahir = Held(identitas.tgl_lahir, tglLahir);
+        }
         if (!TryDateDmy(tglLahir, out var birth))
         {
             return "Tanggal lahir tidak valid";
@@ -285,7 +298,7 @@ public static partial class Ppks
         }
         fields.CopyPresent(assessment.isian, "latitude_kk", "longitude_kk", "latitude_bantuan", "longitude_bantuan");
         var verdictText = fields.Need("pensurvey_menyatakan_miskin");
-        var memberError = ReadMember(fields, category, out var head);
+        var memberError = ReadMember(fields, category, nik => IdentitasOf(state, user, table, nik), out var head);
         if (fields.MissingResult() is { } missing)
         {
             return missing;
@@ -365,7 +378,8 @@ public static partial class Ppks
         var fields = new Fields(form);
         mode ??= fields.Need("mode");
         var assessmentIdText = fields.Need("ppks_assessment_id");
-        var memberError = ReadMember(fields, category, out var member);
+        // A member is flagged only when the register found them.
+        var memberError = ReadMember(fields, category, nik => IdentitasOf(state, user, null, nik), out var member);
         if (fields.MissingResult() is { } missing)
         {
             return missing;

@@ -319,6 +319,20 @@ namespace evvovel.Tests
         }
 
         [Fact]
+        public void A_prelist_person_is_stored_with_the_identity_of_the_prelist_row()
+        {
+            using var stage = new Stage();
+            var host = Open(stage, "Assessment Umum: Prelist Gelandangan dan Pengemis");
+            host.Do("tap " + Screens.After(host.Screen, "KOSASIH", "Survey >>"));
+            Questionnaire(host, "tidak");
+            Assert.Contains("Data berhasil disimpan!", Save(host));
+
+            var head = Saved(stage, "3273011111790033").individu.Single();
+            Assert.Equal((1, "3273011001", "JL. SARIMANIS NO. 2", "Laki-Laki", "KAWIN", new DateTime(1979, 11, 11)),
+                (head.flag_dtks, head.id_wilayah, head.alamat_ktp, head.jenis_kelamin, head.status_perkawinan, head.tgl_lahir));
+        }
+
+        [Fact]
         public void A_prelist_person_not_found_is_surveyed_again()
         {
             using var stage = new Stage();
