@@ -109,6 +109,23 @@ namespace evvovel.Tests
         }
 
         [Fact]
+        public void A_poor_familys_verdict_is_updated_and_other_kinds_keep_the_description_editors()
+        {
+            using var stage = new Stage();
+            var host = SaveKeluargaMiskin(stage);
+            var screen = host.Do("tap " + Screens.After(host.Screen, "SUPRIYADI", "Detail"));
+            Assert.Contains("Menurut anda, apakah target survey miskin?", screen);
+            Assert.DoesNotContain("UpdateDeskripsiButton", screen);
+            host.Do("tap pensurvey_menyatakan_miskin_ya");
+            Assert.Contains("list lokasiSurveyCv: 3 item(s)", host.Do("tap UpdatePenilaianButton"));
+            Assert.Equal(1, stage.State.PpksAssessments.Single(a => a.nik_target == Supriyadi).pensurvey_menyatakan_miskin);
+
+            screen = host.Do("tap " + Screens.After(host.Screen, "UJANG SUTISNA", "Detail"));
+            Assert.Contains("button UpdateDeskripsiButton", screen);
+            Assert.DoesNotContain("UpdatePenilaianButton", screen);
+        }
+
+        [Fact]
         public void The_family_view_shows_regions_and_photo_and_a_persons_address_and_job_are_edited()
         {
             using var stage = new Stage();
@@ -255,9 +272,16 @@ namespace evvovel.Tests
             host.Do("type LamaBekerjaDalamBulanText 12");
             Choose(host, "KebutuhanTppoPmibPicker", 2);
             host.Do("tap Lanjut");
-            Assert.Contains("label: 2. SUPRIYADI (3273020101800011)", SaveMember(host, "RINA MARLINA"));
+            var screen = SaveMember(host, "RINA MARLINA");
+            Assert.Contains("label: 2. SUPRIYADI (3273020101800011)", screen);
             var tppo = Member(stage, Rina, Supriyadi).tppo;
             Assert.Equal(("MY", "12", "[\"Pendampingan psikososial\"]"), (tppo["negara_penempatan_bekerja"], tppo["lama_bekerja_dalam_bulan"], tppo["list_kebutuhan_tppo_pmib"]));
+
+            // Head and member keep their register identity (seed "ppks.dtks"), not the locked form's defaults.
+            Assert.Contains("label: Perempuan, BELUM/TIDAK BEKERJA", screen);
+            Assert.Contains("label: JL. LEBAKGEDE NO. 9 (skrg: ), LEBAKGEDE, COBLONG, KOTA BANDUNG, JAWA BARAT\n", screen);
+            Assert.Contains("label: JL. CIPAGANTI NO. 56 (skrg: ), CIPAGANTI, COBLONG, KOTA BANDUNG, JAWA BARAT\n", screen);
+            Assert.Equal((new System.DateTime(1985, 2, 12), new System.DateTime(1980, 1, 1)), (Member(stage, Rina, Rina).tgl_lahir, Member(stage, Rina, Supriyadi).tgl_lahir));
         }
 
         [Fact]
