@@ -36,6 +36,7 @@ namespace evvovel
             try
             {
                 InitializeComponent();
+                lokasiSurveyCv.ItemTemplate = new DataTemplate(LoadDataTemplate);
                 FilterDataButton.ImageSource = DisplayDictionary.GetFaIcon("\uF0B0", "#FFFFFF", 12);
                 ResetDataButton.ImageSource = DisplayDictionary.GetFaIcon("\uF0E2", "#FFFFFF", 12);
                 SortListButton.ImageSource = DisplayDictionary.GetFaIcon("\uF0DC", "#FFFFFF", 12);
@@ -106,7 +107,6 @@ namespace evvovel
         }
         void projectList()
         {
-            lokasiSurveyCv.ItemTemplate = new DataTemplate(LoadDataTemplate);
             lokasiSurveyCv.ItemsSource = filtered_ppks_assessment_public_data;
 			// The title count follows the shown list, so it drops while a filter is active.
 			titleBar.Text = "  DATA LAPORAN PPKS ("+filtered_ppks_assessment_public_data.Count.ToString()+")";

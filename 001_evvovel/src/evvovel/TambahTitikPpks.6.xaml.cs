@@ -159,7 +159,6 @@ namespace evvovel
             // sudah_disurvey counts as assessed, so values 0, 0, 0, 1, 2 show "Belum Dinilai: 3,
             // Sudah Dinilai: 2".
             TotalDataLabel.Text = "Belum Dinilai: " + filtered_prelist_survey.Where(e => e.sudah_disurvey == 0).Count().ToString() + ", Sudah Dinilai: " + filtered_prelist_survey.Where(e => e.sudah_disurvey != 0).Count().ToString();
-            prelistSurveyCv.ItemTemplate = new DataTemplate(LoadDataTemplate);
             prelistSurveyCv.ItemsSource = filtered_prelist_survey;
             // When the filter matches nothing, the empty-data label replaces the list.
             if (filtered_prelist_survey.Count > 0)

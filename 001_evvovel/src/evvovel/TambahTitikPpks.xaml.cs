@@ -70,6 +70,7 @@ namespace evvovel
             try
             {
                 InitializeComponent();
+                prelistSurveyCv.ItemTemplate = new DataTemplate(LoadDataTemplate);
                 GetSikspaduData();
                 InitDisplayData();
             }
