@@ -84,7 +84,8 @@ public sealed class PpksCase
 /// <summary>
 /// The identity a register or prelist row holds for its person, in the spellings the app posts
 /// (kelurahan id, "Laki-Laki"/"Perempuan", DataFeeder's marital statuses, tgl_lahir dd-MM-yyyy).
-/// A member posted with flag_dtks 1 is stored with these; an empty field keeps the posted value.
+/// A member posted with flag_dtks 1, and the head of a prelist row whatever its flag, is stored
+/// with these; an empty field keeps the posted value.
 /// </summary>
 public class PpksIdentitas
 {
@@ -556,12 +557,12 @@ public static partial class Ppks
         state.PpksTypes.Any(t => t.sikspadu_transaction_table == table && t.sikspadu_transaction_id == id)
         || state.PpksCases.Any(c => c.user_name == user.UserName && c.sikspadu_transaction_table == table && c.sikspadu_transaction_id == id);
 
-    /// <summary>The register row of the NIK, else (with a table) the user's prelist row of it.</summary>
-    static PpksIdentitas? IdentitasOf(State state, User user, string? table, string nik)
+    /// <summary>For flag_dtks 1 the register row of the NIK, else (with a table) the user's prelist row of it.</summary>
+    static PpksIdentitas? IdentitasOf(State state, User user, string? table, string nik, int flag)
     {
         lock (state.Sync)
         {
-            return (PpksIdentitas?)state.PpksDtks.GetValueOrDefault(nik) ?? (table == null ? null : PrelistRowOf(state, user, table, nik));
+            return (flag == 1 ? (PpksIdentitas?)state.PpksDtks.GetValueOrDefault(nik) : null) ?? (table == null ? null : PrelistRowOf(state, user, table, nik));
         }
     }
 

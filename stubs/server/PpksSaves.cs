@@ -148,11 +148,11 @@ public static partial class Ppks
     static bool IsMode(string mode) => mode is "insert" or "update";
 
     /// <summary>
-    /// Reads the person block (and the category's detail block) into a new member; a flag_dtks 1
-    /// person takes the identity identitasOf holds for the NIK. Null when all is well, else the
+    /// Reads the person block (and the category's detail block) into a new member; the person takes
+    /// the identity identitasOf holds for the NIK and flag_dtks. Null when all is well, else the
     /// refusal; absent fields are left to fields.Missing.
     /// </summary>
-    static string? ReadMember(Fields fields, string? category, Func<string, PpksIdentitas?> identitasOf, out PpksIndividu member)
+    static string? ReadMember(Fields fields, string? category, Func<string, int, PpksIdentitas?> identitasOf, out PpksIndividu member)
     {
         member = new PpksIndividu
         {
@@ -204,8 +204,9 @@ public static partial class Ppks
             return "flag_dtks tidak valid";
         }
         member.flag_dtks = flag;
-        // The page locks the identity of a person it found and posts that form's defaults.
-        if (flag == 1 && identitasOf(member.nik) is { } identitas)
+        // The page locks the identity of a person it found, and skips it for a P3KE or Usulan DTKS
+        // prelist row; either way it posts that form's defaults.
+        if (identitasOf(member.nik, flag) is { } identitas)
         {
             static string Held(string held, string posted) => held != "" ? held : posted;
             member.no_kk = Held(identitas.no_kk, member.no_kk);
@@ -298,7 +299,7 @@ public static partial class Ppks
         }
         fields.CopyPresent(assessment.isian, "latitude_kk", "longitude_kk", "latitude_bantuan", "longitude_bantuan");
         var verdictText = fields.Need("pensurvey_menyatakan_miskin");
-        var memberError = ReadMember(fields, category, nik => IdentitasOf(state, user, table, nik), out var head);
+        var memberError = ReadMember(fields, category, (nik, flag) => IdentitasOf(state, user, table, nik, flag), out var head);
         if (fields.MissingResult() is { } missing)
         {
             return missing;
@@ -379,7 +380,7 @@ public static partial class Ppks
         mode ??= fields.Need("mode");
         var assessmentIdText = fields.Need("ppks_assessment_id");
         // A member is flagged only when the register found them.
-        var memberError = ReadMember(fields, category, nik => IdentitasOf(state, user, null, nik), out var member);
+        var memberError = ReadMember(fields, category, (nik, flag) => IdentitasOf(state, user, null, nik, flag), out var member);
         if (fields.MissingResult() is { } missing)
         {
             return missing;

@@ -316,6 +316,8 @@ namespace evvovel.Tests
             Assert.DoesNotContain("button", row);
             var head = Saved(stage, "3273010506720021").individu.Single();
             Assert.Equal(("WAWAN SETIAWAN", 0), (head.nama, head.flag_dtks));
+            Assert.Equal(("Laki-Laki", "3273011001", "JL. SARIMANAH NO. 3", new DateTime(1972, 6, 5)),
+                (head.jenis_kelamin, head.id_wilayah, head.alamat_ktp, head.tgl_lahir));
         }
 
         [Fact]
