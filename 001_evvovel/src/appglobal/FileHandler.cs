@@ -235,7 +235,7 @@ namespace appglobal
                     .LoadStream(sct => imageTcs.Task)
                     .DownSample(width: 1280)
                     .AsJPGStreamAsync(quality: 100))
-                        using (var newFileStream = File.OpenWrite(newFile))
+                        using (var newFileStream = File.Create(newFile))
                             await newStream.CopyToAsync(newFileStream);
 
                     path_foto_survey = newFile;
