@@ -285,9 +285,9 @@ namespace evvovel
                 }
                 else
                 {
-                    if (nik_search.Length < 16)
+                    if (nik_search.Length != 16)
                     {
-                        await DisplayAlert("Peringatan", "NIK tidak boleh kurang dr 16 digit!", "Ok");
+                        await DisplayAlert("Peringatan", "NIK harus 16 digit!", "Ok");
                         displayNikSearch();
                     }
                     else if (nama_search.Length == 0)
@@ -301,6 +301,8 @@ namespace evvovel
             catch (Exception erre)
             {
                 appglobal.AppGlobal.console_log("err check nik", erre.Message + erre.StackTrace);
+                await DisplayAlert("Peringatan", "Gagal cek Data!", "Ok");
+                displayNikSearch();
             }
         }
 

@@ -365,10 +365,10 @@ namespace evvovel
                 }
                 else
                 {
-                    // Only a NIK shorter than 16 characters or an empty name gets a message here.
-                    if (nik_search.Length < 16)
+                    // A NIK that is not 16 characters long or an empty name gets a message here.
+                    if (nik_search.Length != 16)
                     {
-                        await DisplayAlert("Peringatan", "NIK tidak boleh kurang dr 16 digit!", "Ok");
+                        await DisplayAlert("Peringatan", "NIK harus 16 digit!", "Ok");
                         displayNikSearch();
                     }else if (nama_search.Length == 0)
                     {
@@ -379,8 +379,9 @@ namespace evvovel
             }
             catch (Exception ex)
             { 
-                // Failures are only logged; the user sees no alert.
                 appglobal.AppGlobal.console_log("err check nik", ex.Message + ex.StackTrace);
+                await DisplayAlert("Peringatan", "Gagal cek Data!", "Ok");
+                displayNikSearch();
             }
             return;
         }
