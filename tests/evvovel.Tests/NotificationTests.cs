@@ -19,6 +19,7 @@ namespace evvovel.Tests
 
             var pushed = host.Do("push title=Tugas baru body=Segera survey keluarga Ujang jenis_tindak_lanjut=Survey bansos id_tindak_lanjut=42");
             Assert.Contains("[notification 9] Tugas baru: Segera survey keluarga Ujang", pushed);
+            Assert.Contains("[notification 10]", host.Do("push jenis_tindak_lanjut=Penugasan lain id_tindak_lanjut=7"));
 
             host.Do("tap LogoutButton");
             var output = host.Do("answer Ya");

@@ -18,10 +18,9 @@ namespace evvovel
         public void OnReceived(IDictionary<string, object> p)
         {
             AppGlobal.console_log("p",Newtonsoft.Json.JsonConvert.SerializeObject(p));
-            // Only the type and id keys are checked for absence; a missing type becomes an empty
-            // string.
-            string title = p.Where(e => e.Key == "title").FirstOrDefault().Value.ToString(),  
-                body = p.Where(e => e.Key == "body").FirstOrDefault().Value.ToString(),
+            // A missing title, body or type becomes an empty string.
+            string title = p.Where(e => e.Key == "title").FirstOrDefault().Value?.ToString() ?? "",  
+                body = p.Where(e => e.Key == "body").FirstOrDefault().Value?.ToString() ?? "",
                 jenis_tindak_lanjut = p.Where(e => e.Key == "jenis_tindak_lanjut").Count() == 0 ? "" : p.Where(e => e.Key == "jenis_tindak_lanjut").FirstOrDefault().Value.ToString();
             // A missing id becomes 0; Convert.ToInt32 takes a number or numeric string, e.g. "42"
             // gives 42.
