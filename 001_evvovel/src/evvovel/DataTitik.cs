@@ -96,6 +96,7 @@ namespace evvovel
             catch (Exception ex)
             {
                 AppGlobal.console_log("err lokasi survey", ex.Message + ex.StackTrace);
+                displayListData();
                 return false;
             }
         }
@@ -131,7 +132,7 @@ namespace evvovel
             // SelectedItem is an object, so a JSON round trip turns it into a geotag_batch to read
             // its title.
             var selectedSurveyJson = JsonConvert.DeserializeObject<geotag_batch>(JsonConvert.SerializeObject(JenisSurveyDropdown.SelectedItem));
-            var title_selected = selectedSurveyJson.title;
+            var title_selected = selectedSurveyJson?.title ?? "Semua";
             // "Semua" is the batch entry that applies no batch filter.
             if (title_selected != "Semua")
             {
@@ -314,6 +315,13 @@ namespace evvovel
                     tempat_tinggal_2.IsVisible = false;
                     tempat_tinggal_3.IsVisible = false;
                     tempat_tinggal_4.IsVisible = false;
+                }
+                else
+                {
+                    tempat_tinggal_1.IsVisible = true;
+                    tempat_tinggal_2.IsVisible = true;
+                    tempat_tinggal_3.IsVisible = true;
+                    tempat_tinggal_4.IsVisible = true;
                 }
             }
             else

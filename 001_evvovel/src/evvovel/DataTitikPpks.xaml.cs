@@ -83,8 +83,8 @@ namespace evvovel
             PekerjaanSekarangDropDown.SelectedIndex = 0;
         }
         /// <summary>
-        /// Public and awaitable so callers can trigger a reload; logs and returns false on any
-        /// failure instead of throwing.
+        /// Public and awaitable so callers can trigger a reload; on any failure it logs, shows the
+        /// list again and returns false instead of throwing.
         /// </summary>
         public async System.Threading.Tasks.Task<bool> refreshListData()
         {
@@ -102,6 +102,7 @@ namespace evvovel
             catch (Exception e)
             {
                 AppGlobal.console_log("err lokasi survey", e.Message+e.StackTrace);
+                displayListData();
                 return false;
             }
         }
