@@ -42,7 +42,7 @@ namespace evvovel
                     displayLoader();
 
                     // refreshListData catches its own errors and returns false, so a failed fetch
-                    // never reaches the catch below; the loader then stays shown.
+                    // never reaches the catch below; it hides the loader and warns the user itself.
                     await refreshListData();
 
                 }
@@ -64,6 +64,8 @@ namespace evvovel
                 return true;
             } catch (Exception err){
                 AppGlobal.console_log("err lokasi survey", err.Message + err.StackTrace);
+                displayListData();
+                await DisplayAlert("Peringatan", "Data gagal dimuat", "Ok");
                 return false;
             }
         }
