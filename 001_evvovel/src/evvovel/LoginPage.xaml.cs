@@ -119,7 +119,7 @@ namespace evvovel
 			displayLoader();
 
 			// Only the username is trimmed. The password is sent exactly as typed.
-			string user_name = user_name_text.Text.Trim();
+			string user_name = (user_name_text.Text ?? "").Trim();
 			string user_password = user_password_text.Text;
 			string device_id = NotificationHandler.GetDeviceToken();
 
@@ -142,6 +142,12 @@ namespace evvovel
 						// Replacing MainPage drops this page from navigation, so Back cannot
 						// return to login.
 						Application.Current.MainPage = new NavigationPage(new MainPage());
+					}
+					else
+					{
+						await DisplayAlert("Peringatan", "Login gagal!", "Ok");
+						displayLogin();
+						return;
 					}
 				}
 				else
