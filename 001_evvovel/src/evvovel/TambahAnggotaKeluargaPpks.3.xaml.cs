@@ -142,8 +142,15 @@ namespace evvovel
                 {
 
                     // Xamarin.Essentials returns null here when the device has no cached fix, in
-                    // which case the next line throws before anything is saved.
+                    // which case the user is warned and nothing is saved.
                     var location = await Geolocation.GetLastKnownLocationAsync();
+                    if (location == null)
+                    {
+                        await DisplayAlert("Peringatan", "Koordinat Tempat Tinggal belum terisi!", "Ok");
+                        loader.IsVisible = false;
+                        DokumentasiPpks.IsVisible = true;
+                        return;
+                    }
                     // en-US forces a dot as the decimal separator whatever the device locale, so
                     // -6.2 is sent as "-6.2" and not "-6,2".
                     latitude = location.Latitude.ToString(new CultureInfo("en-US"));
