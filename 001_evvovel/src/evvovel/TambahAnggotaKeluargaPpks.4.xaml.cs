@@ -18,11 +18,10 @@ namespace evvovel
         {
             var filter_pekerjaan_string = SearchPekerjaanSekarangTextBox.Text;
 
-            if (filter_pekerjaan_string == "")
+            if (string.IsNullOrEmpty(filter_pekerjaan_string))
             {
                 // An empty filter makes the filtered variable the same list instance as the master
-                // list, not a copy. A null Text matches neither branch, so the previous filtered
-                // list stays in place.
+                // list, not a copy. A null Text is handled the same way as an empty one.
                 filtered_master_pekerjaan_utama_sekarang = master_pekerjaan_utama_sekarang;
             }
             else if (filter_pekerjaan_string != "")
@@ -49,7 +48,7 @@ namespace evvovel
         {
             var filter_pekerjaan_string = SearchPekerjaanWaliTextBox.Text;
 
-            if (filter_pekerjaan_string == "")
+            if (string.IsNullOrEmpty(filter_pekerjaan_string))
             {
                 filtered_master_pekerjaan_utama_wali = master_pekerjaan_utama_wali;
             }
