@@ -50,6 +50,11 @@ namespace evvovel
         /// </summary>
         private async void TampilkanTambahBantuan()
         {
+            await TampilkanTambahBantuanAsync();
+        }
+
+        private async Task TampilkanTambahBantuanAsync()
+        {
             // Baca masalah dari file JSON
             var masalah = await BacaMasalahDariJson();
 
@@ -253,9 +258,8 @@ namespace evvovel
 
                 // Sembunyikan tombol reset
                 currentOrderNumber = 0;
-                // Not awaited, so the loader is hidden as soon as the rebuild starts, not when the
-                // rows are back.
-                TampilkanTambahBantuan();
+                // Awaited, so the loader is hidden only when the rows are back.
+                await TampilkanTambahBantuanAsync();
                 this.loader.IsVisible = false;
                 styledActivityIndicator.IsRunning = false;
             }
