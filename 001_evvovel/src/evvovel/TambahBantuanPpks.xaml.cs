@@ -501,7 +501,9 @@ namespace evvovel
 
             {
 
-                await DisplayAlert("Peringatan", "Volume harus diisi angka!", "Ok");
+                message = message + "Volume harus diisi angka!\n";
+
+                miss = miss + 1;
             }
 
             if (string.IsNullOrEmpty(satuan))
@@ -527,7 +529,9 @@ namespace evvovel
 
             {
 
-                await DisplayAlert("Peringatan", "Nilai satuan harus diisi angka!", "Ok");
+                message = message + "Nilai satuan harus diisi angka!\n";
+
+                miss = miss + 1;
             }
 
             // This checks the image control's source, not the path fields, so a photo still shown
