@@ -85,6 +85,8 @@ namespace evvovel
             catch (Exception e)
             {
                 AppGlobal.console_log("err get sikspadu data", e.Message + e.StackTrace);
+                await DisplayAlert("Peringatan", "Gagal cek Data Sikspadu! Silahkan coba lagi", "Ok");
+                await Application.Current.MainPage.Navigation.PopAsync();
             }
         }
         private async void SimpanData(object sender, EventArgs e)
@@ -105,8 +107,8 @@ namespace evvovel
             // likewise be "" if location capture failed.
             String path_dokumentasi_penugasan = path_foto_penugasan;
 
-            // Only the empty string is rejected here.
-            if (hasil_penugasan != "")
+            // Only a null or empty description is rejected here.
+            if (!string.IsNullOrEmpty(hasil_penugasan))
             {
                 if (await PpksApiHandler.insertPpksPenugasan(
                     user_id,
