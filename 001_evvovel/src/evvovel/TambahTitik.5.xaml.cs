@@ -52,7 +52,7 @@ namespace evvovel
         /// Posts or stores status "3", which is the code for the "Tidak Ditemukan" button. The
         /// sibling handlers use "4" (Menolak Survey), "5" (Meninggal) and "2" (Survey).
         /// </summary>
-        private void SurveyPrelistTidakDitemukanTriggered(object sender, landmark landmark)
+        private async void SurveyPrelistTidakDitemukanTriggered(object sender, landmark landmark)
         {
 
             bool isThereAnyInternet = false;
@@ -70,7 +70,6 @@ namespace evvovel
             if (bool.Parse(JObject.Parse(readText)["is_local"].ToString()) == false)
             {
                 isThereAnyInternet = Online.IsThereAnyWorkingInterNetLink();
-                isThereAnyInternet = true;
             }
 
             // The path is joined with no separator, so api must end in "/". For example, "x/"
@@ -99,10 +98,19 @@ namespace evvovel
 
                 var httpContent = new FormUrlEncodedContent(data);
                 var client = new CookieHttpClient();
-                // .Result blocks the calling thread until the server replies. A network failure is
-                // thrown as an AggregateException and is not caught in this method.
-                var response = client.PostAsync(completeUrl, httpContent).Result;
-                var message = response.Content.ReadAsStringAsync().Result;
+                // The post is awaited, so the calling thread is not blocked. A network failure is
+                // caught here and reported to the user.
+                HttpResponseMessage response;
+                try
+                {
+                    response = await client.PostAsync(completeUrl, httpContent);
+                    var message = await response.Content.ReadAsStringAsync();
+                }
+                catch (Exception)
+                {
+                    await DisplayAlert("Info", "Gagal terhubung ke server", "OK");
+                    return;
+                }
 
                 // Only a 2xx response takes this path. The cast throws InvalidCastException unless
                 // the current Shell page is a MasterPageDetail.
@@ -150,7 +158,7 @@ namespace evvovel
         /// <summary>
         /// Same flow as the not-found handler, but with status "4".
         /// </summary>
-        private void SurveyPrelistMenolakDisurveyTriggered(object sender,landmark todo)
+        private async void SurveyPrelistMenolakDisurveyTriggered(object sender,landmark todo)
         {
 
             bool isThereAnyInternet = false;
@@ -164,7 +172,6 @@ namespace evvovel
             if (bool.Parse(JObject.Parse(readText)["is_local"].ToString()) == false)
             {
                 isThereAnyInternet = Online.IsThereAnyWorkingInterNetLink();
-                isThereAnyInternet = true;
             }
             // api must end in "/" because the path is joined with no separator.
             string completeUrl = api + "mobile/set-status-geotag";
@@ -189,10 +196,19 @@ namespace evvovel
 
                 var httpContent = new FormUrlEncodedContent(data);
                 var client = new CookieHttpClient();
-                // This call blocks until the server replies, and network exceptions are not caught
-                // here.
-                var response = client.PostAsync(completeUrl, httpContent).Result;
-                var message = response.Content.ReadAsStringAsync().Result;
+                // The post is awaited, so the calling thread is not blocked. A network failure is
+                // caught here and reported to the user.
+                HttpResponseMessage response;
+                try
+                {
+                    response = await client.PostAsync(completeUrl, httpContent);
+                    var message = await response.Content.ReadAsStringAsync();
+                }
+                catch (Exception)
+                {
+                    await DisplayAlert("Info", "Gagal terhubung ke server", "OK");
+                    return;
+                }
 
                 if (response.IsSuccessStatusCode == true)
                 {
@@ -238,7 +254,7 @@ namespace evvovel
         /// <summary>
         /// Same flow as the not-found handler, but with status "5".
         /// </summary>
-        private void SurveyPrelistMeninggalTriggered(object sender,landmark todo)
+        private async void SurveyPrelistMeninggalTriggered(object sender,landmark todo)
         {
             bool isThereAnyInternet = false;
             string readText = File.ReadAllText(configurasi.fileConfig);
@@ -251,7 +267,6 @@ namespace evvovel
             if (bool.Parse(JObject.Parse(readText)["is_local"].ToString()) == false)
             {
                 isThereAnyInternet = Online.IsThereAnyWorkingInterNetLink();
-                isThereAnyInternet = true;
             }
             // api must end in "/" because the path is joined with no separator.
             string completeUrl = api + "mobile/set-status-geotag";
@@ -276,10 +291,19 @@ namespace evvovel
 
                 var httpContent = new FormUrlEncodedContent(data);
                 var client = new CookieHttpClient();
-                // This call blocks until the server replies, and network exceptions are not caught
-                // here.
-                var response = client.PostAsync(completeUrl, httpContent).Result;
-                var message = response.Content.ReadAsStringAsync().Result;
+                // The post is awaited, so the calling thread is not blocked. A network failure is
+                // caught here and reported to the user.
+                HttpResponseMessage response;
+                try
+                {
+                    response = await client.PostAsync(completeUrl, httpContent);
+                    var message = await response.Content.ReadAsStringAsync();
+                }
+                catch (Exception)
+                {
+                    await DisplayAlert("Info", "Gagal terhubung ke server", "OK");
+                    return;
+                }
 
                 if (response.IsSuccessStatusCode == true)
                 {
@@ -322,8 +346,7 @@ namespace evvovel
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one is async and awaits its alerts. The HTTP call still
-        /// blocks through .Result.
+        /// Unlike the other handlers, this one returns a Task and awaits its alerts.
         /// </summary>
         private async Task SurveyPrelistTriggered(object sender,landmark todo) { 
 
@@ -338,7 +361,6 @@ namespace evvovel
             if (bool.Parse(JObject.Parse(readText)["is_local"].ToString()) == false)
             {
                 isThereAnyInternet = Online.IsThereAnyWorkingInterNetLink();
-                isThereAnyInternet = true;
             }
             string completeUrl = api + "mobile/set-status-geotag";
             int progress = ((App.MasterPage)(Application.Current.MainPage)).pages.progresspb;
@@ -362,10 +384,19 @@ namespace evvovel
 
                     var httpContent = new FormUrlEncodedContent(data);
                     var client = new CookieHttpClient();
-                    // This call blocks until the server replies, and network exceptions are not
-                    // caught here.
-                    var response = client.PostAsync(completeUrl, httpContent).Result;
-                    var message = response.Content.ReadAsStringAsync().Result;
+                    // The post is awaited, so the calling thread is not blocked. A network failure is
+                    // caught here and reported to the user.
+                    HttpResponseMessage response;
+                    try
+                    {
+                        response = await client.PostAsync(completeUrl, httpContent);
+                        var message = await response.Content.ReadAsStringAsync();
+                    }
+                    catch (Exception)
+                    {
+                        await DisplayAlert("Info", "Gagal terhubung ke server", "OK");
+                        return;
+                    }
 
                     if (response.IsSuccessStatusCode == true)
                     {
