@@ -483,7 +483,7 @@ namespace evvovel
         private void SearchPekerjaan(object sender, EventArgs e)
         {
             string filter_pekerjaan_string = SearchPekerjaanTextBox.Text;
-            if (filter_pekerjaan_string == "")
+            if (string.IsNullOrEmpty(filter_pekerjaan_string))
             {
                 filtered_master_pekerjaan_utama = master_pekerjaan_utama;
             }
@@ -525,7 +525,7 @@ namespace evvovel
 
                 // The free-text occupation is required only for the id 89 entry.
                 if (validasi_pekerjaan.id_pekerjaan_utama == 89
-                    && PekerjaanUtamaTextBox.Text == "")
+                    && string.IsNullOrEmpty(PekerjaanUtamaTextBox.Text))
                 {
                     await DisplayAlert("Peringatan", "Pekerjaan utama dengan jenis LAINNYA belum diisi", "Ok");
                 }
