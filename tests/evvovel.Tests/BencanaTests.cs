@@ -80,13 +80,18 @@ namespace evvovel.Tests
             FillAdministrative(host, "1");
             host.Do("tap ProsesDataAdministratifButton");
             host.Do("type JumlahKorbanMeninggalText 2");
-            host.Do("type RumahRusakBeratText 5");
+            host.Do("type RumahRusakBeratText 5,5");
             host.Do("type KebutuhanDasarDisalurkanText Beras 100 kg");
             host.Do("type UpayaPenangananText Evakuasi warga");
             host.Do("type LokasiPengungsianText Masjid Dago");
             host.Do("type KebutuhanDasarDiperlukanText Selimut");
             host.Do("tap ProsesDetilBencanaButton");
             host.Do("tap TambahFotoButton");
+            Assert.Contains("harus berupa bilangan bulat!", host.Do("tap SimpanDataButton"));
+            host.Do("answer Ok");
+            host.Do("tap BackDokumentasiBencanaButton");
+            host.Do("type RumahRusakBeratText 5");
+            host.Do("tap ProsesDetilBencanaButton");
             Assert.Contains("Data berhasil disimpan!", host.Do("tap SimpanDataButton"));
 
             var report = Assert.Single(stage.State.PskbReports);

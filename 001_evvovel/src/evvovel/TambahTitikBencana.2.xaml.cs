@@ -603,7 +603,16 @@ namespace evvovel
             else if(jawaban_kuesioner_ya.IsChecked)
             {
                 // ProsesDetilBencana only checked that these fields are not empty. Text that is
-                // not a whole number makes Convert.ToInt32 throw here.
+                // not a whole number is reported here before conversion.
+                if (!new[] { JumlahKorbanMeninggalText.Text, JumlahKorbanLukaLukaText.Text, JumlahKorbanAnakAnakText.Text,
+                             JumlahKorbanDewasaText.Text, JumlahKorbanLansiaText.Text, JumlahKorbanDisabilitasText.Text,
+                             RumahRusakRinganText.Text, RumahRusakSedangText.Text, RumahRusakBeratText.Text }
+                        .All(t => t == null || int.TryParse(t, out _)))
+                {
+                    await DisplayAlert("Peringatan", "Jumlah korban dan jumlah rumah rusak harus berupa bilangan bulat!", "Ok");
+                    displayMapData();
+                    return;
+                }
                 int jumlah_korban_meninggal = Convert.ToInt32(JumlahKorbanMeninggalText.Text);
                 int jumlah_korban_luka_luka = Convert.ToInt32(JumlahKorbanLukaLukaText.Text);
                 int jumlah_korban_anak_anak = Convert.ToInt32(JumlahKorbanAnakAnakText.Text);
