@@ -123,8 +123,10 @@ namespace evvovel
             }
             catch (Exception ex)
             {
-                // Errors are only logged, and the loader and visibility state stay as they were.
+                // Errors are logged, the user is warned and the page is popped, as with missing data.
                 appglobal.AppGlobal.console_log("err get sikspadu data", ex.Message + ex.StackTrace);
+                await DisplayAlert("Peringatan", "Gagal cek Data Sikspadu! Silahkan coba lagi", "Ok");
+                await Application.Current.MainPage.Navigation.PopAsync();
             }
         }
 
@@ -135,6 +137,8 @@ namespace evvovel
             SimpanDataButton.ImageSource = appglobal.DisplayDictionary.GetFaIcon("\uF0C7", "#FFFFFF", 20);
 
             m_skala_bencana = appglobal.DataFeeder.get_skala_bencana();
+            try
+            {
             m_propinsi = await appglobal.GeoApiHandler.GetPropinsi();
             list_pihak_konflik = await appglobal.PskbApiHandler.GetPihakKonflik();
 
@@ -177,6 +181,11 @@ namespace evvovel
             // two pickers.
             TanggalKejadianBencanaDt.Date = DateTime.Now.Date;
             WaktuKejadianBencanaTp.Time = DateTime.Now.TimeOfDay;
+            }
+            catch (Exception ex)
+            {
+                appglobal.AppGlobal.console_log("err init display data", ex.Message + ex.StackTrace);
+            }
         }
 
         void SkalaBencanaCek(object sender, EventArgs e)
