@@ -644,9 +644,12 @@ namespace evvovel
             }
             catch (Exception ex)
             {
-                // Exceptions, including those thrown by the registry calls, are only logged. The
-                // surveyor gets no alert and this frame stays open.
+                // Exceptions, including those thrown by the registry calls, are logged. The loader
+                // is hidden, this frame is shown again and the surveyor gets an alert.
                 AppGlobal.console_log("err cek data anak", ex.ToString());
+                loader.IsVisible = false;
+                displayDokumentasiAnak();
+                await DisplayAlert("Peringatan", "Terjadi kesalahan saat pengecekan data anak, silahkan coba lagi.", "Ok");
             }
         }
 
