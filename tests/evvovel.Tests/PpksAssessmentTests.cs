@@ -308,7 +308,12 @@ namespace evvovel.Tests
             var host = Open(stage, "Assessment Umum: Prelist P3KE");
             host.Do("tap " + Screens.After(host.Screen, "WAWAN SETIAWAN", "Survey >>"));
             Questionnaire(host, "tidak");
-            Assert.Contains("Data berhasil disimpan!", Save(host));
+            Photo(host, "DokumentasiIndividuButton");
+            var next = host.Do("tap Lanjut >>");
+            Assert.Contains("LabelDokumentasiKK: Dokumentasi KK (Jika Ada)", next);
+            Assert.DoesNotContain("AssessmentText", next);
+            Photo(host, "DokumentasiTempatTinggalButton");
+            Assert.Contains("Data berhasil disimpan!", Confirm(host));
             host.Do("answer Ok");
 
             var row = Row(Open(stage, "Assessment Umum: Prelist P3KE", host).Screen, "WAWAN SETIAWAN");

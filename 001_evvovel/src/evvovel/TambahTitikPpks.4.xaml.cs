@@ -69,7 +69,7 @@ namespace evvovel {
 				}
 				else {
 					DokumentasiPpks.IsVisible = false;
-					if(sikspadu_transaction_table != "assessment-p3ke" || sikspadu_transaction_table != "assessment-usulan-dtks") {
+					if(sikspadu_transaction_table != "assessment-p3ke" && sikspadu_transaction_table != "assessment-usulan-dtks") {
 						DataAssessment.IsVisible = true;
 					}
 					else {
@@ -109,7 +109,7 @@ namespace evvovel {
 
 		private void BackDokumentasiLokasiPpks(object sender, EventArgs e) {
 			DokumentasiLokasiPpks.IsVisible = false;
-			if (sikspadu_transaction_table != "assessment-p3ke" || sikspadu_transaction_table != "assessment-usulan-dtks") {
+			if (sikspadu_transaction_table != "assessment-p3ke" && sikspadu_transaction_table != "assessment-usulan-dtks") {
 				DataAssessment.IsVisible = true;
 			}
 			else {
