@@ -163,6 +163,13 @@ namespace evvovel
                         else
                         {
                             var location = await Geolocation.GetLastKnownLocationAsync();
+                            if (location == null)
+                            {
+                                await this.DisplayAlert("Peringatan", "Lokasi perangkat belum tersedia!", "Ok");
+                                loader.IsVisible = false;
+                                DokumentasiLokasiPpks.IsVisible = true;
+                                return;
+                            }
                             // Formatting with en-US keeps "." as the decimal separator whatever
                             // the device culture is. For example, -6.2 becomes "-6.2" and not
                             // "-6,2".
