@@ -204,6 +204,7 @@ namespace evvovel
                 {
                     await DisplayAlert("Peringatan", "Gagal cek penugasan umum! Silahkan coba lagi", "Ok");
                     await Application.Current.MainPage.Navigation.PopAsync();
+                    return;
                 }
                 else
                 {
@@ -224,6 +225,7 @@ namespace evvovel
                 {
                     await DisplayAlert("Peringatan", "Gagal cek penugasan khusus! Silahkan coba lagi", "Ok");
                     await Application.Current.MainPage.Navigation.PopAsync();
+                    return;
                 }
                 else
                 {
