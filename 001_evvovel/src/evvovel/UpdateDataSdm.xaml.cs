@@ -105,7 +105,7 @@ namespace evvovel
         private async void SimpanDataPendidikan(object sender, EventArgs e)
         {
             var nip = AppGlobal.get_user_name();
-            var id_jenjang_pendidikan = ((t_master_jenjang_pendidikan)JenjangPendidikanDropdown.SelectedItem).id_jenjang_pendidikan;
+            var id_jenjang_pendidikan = (JenjangPendidikanDropdown.SelectedItem as t_master_jenjang_pendidikan)?.id_jenjang_pendidikan ?? 0;
             var no_ijazah = this.NomorIjazahText.Text;
             var nm_lemb = this.NamaLembagaText.Text;
             var tgl_lulus = this.TanggalLulusDt.Date;
@@ -157,8 +157,8 @@ namespace evvovel
                     this.jabatan_tgs_sdm = JsonConvert.DeserializeObject<jabatan_tgs_sdm>(arm.data.ToString());
                     this.NomorSkText.Text = jabatan_tgs_sdm.no_sk;
                     this.TanggalSkDt.Date = jabatan_tgs_sdm.tgl_sk;
-                    this.TanggalAwalKerjaDt.Date = jabatan_tgs_sdm.tgl_awal_kerja.Value;
-                    this.TanggalAkhirKerjaDt.Date = jabatan_tgs_sdm.tgl_akhir_kerja.Value;
+                    this.TanggalAwalKerjaDt.Date = jabatan_tgs_sdm.tgl_awal_kerja ?? this.TanggalAwalKerjaDt.Date;
+                    this.TanggalAkhirKerjaDt.Date = jabatan_tgs_sdm.tgl_akhir_kerja ?? this.TanggalAkhirKerjaDt.Date;
                     this.UnitKerjaText.Text = jabatan_tgs_sdm.unit_kerja;
                     // This label text doubles as the marker SimpanDataJabatan reads to allow
                     // saving without a new upload.
@@ -253,7 +253,13 @@ namespace evvovel
                 // The buffer is sized from stream.Length and kept until the next pick, so the same
                 // file is sent with every later save.
                 this.byte_file_sk = new byte[stream.Length];
-                await stream.ReadAsync(this.byte_file_sk, 0, this.byte_file_sk.Length);
+                int read = 0;
+                while (read < this.byte_file_sk.Length)
+                {
+                    int n = await stream.ReadAsync(this.byte_file_sk, read, this.byte_file_sk.Length - read);
+                    if (n == 0) break;
+                    read += n;
+                }
                 // The file name and content type travel with the bytes to updateJabatanSdm.
                 this.path_sk = result.FileName;
                 this.content_type = result.ContentType;
