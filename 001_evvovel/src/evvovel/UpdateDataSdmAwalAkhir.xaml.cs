@@ -126,7 +126,7 @@ namespace evvovel
         {
             //validate
             string username = AppGlobal.get_user_name();
-            int IdJenjangPendidikan = ((t_master_jenjang_pendidikan)JenjangPendidikanDropdown.SelectedItem).id_jenjang_pendidikan;
+            int IdJenjangPendidikan = ((t_master_jenjang_pendidikan)JenjangPendidikanDropdown.SelectedItem)?.id_jenjang_pendidikan ?? 0;
             string NomorIjazah = NomorIjazahText.Text;
             string NamaLembaga = NamaLembagaText.Text;
             DateTime TanggalLulus = TanggalLulusDt.Date;
@@ -301,7 +301,13 @@ namespace evvovel
 
                 byte_file_sk_awal = new byte[stream.Length];
 
-                await stream.ReadAsync(byte_file_sk_awal, 0, byte_file_sk_awal.Length);
+                int readAwal = 0;
+                while (readAwal < byte_file_sk_awal.Length)
+                {
+                    int n = await stream.ReadAsync(byte_file_sk_awal, readAwal, byte_file_sk_awal.Length - readAwal);
+                    if (n == 0) break;
+                    readAwal += n;
+                }
 
                 path_sk_awal = file.FileName;
                 content_type_awal = file.ContentType;
@@ -325,7 +331,13 @@ namespace evvovel
 
                 byte_file_sk = new byte[stream.Length];
 
-                await stream.ReadAsync(byte_file_sk, 0, byte_file_sk.Length);
+                int readSk = 0;
+                while (readSk < byte_file_sk.Length)
+                {
+                    int n = await stream.ReadAsync(byte_file_sk, readSk, byte_file_sk.Length - readSk);
+                    if (n == 0) break;
+                    readSk += n;
+                }
 
                 path_sk = file.FileName;
                 content_type = file.ContentType;
