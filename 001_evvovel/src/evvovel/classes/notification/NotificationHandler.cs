@@ -26,13 +26,16 @@ namespace evvovel.classes.notification
 
             // The handler casts to NotificationEventArgs. The platform manager must raise the
             // event with that type, or the cast throws InvalidCastException.
-            DependencyService.Get<INotificationManager>().NotificationReceived += (sender, eventArgs) =>
-            {
-                var evtData = (NotificationEventArgs)eventArgs;
-                NotificationFollowUp(evtData.Title, evtData.Message, evtData.JenisTindakLanjut, evtData.IdTindakLanjut);
-            };
+            DependencyService.Get<INotificationManager>().NotificationReceived -= OnNotificationReceived;
+            DependencyService.Get<INotificationManager>().NotificationReceived += OnNotificationReceived;
             // This flips the flag on every call rather than setting a fixed value.
             AppGlobal.TASK_CHECKED = !AppGlobal.TASK_CHECKED;
+        }
+
+        private static void OnNotificationReceived(object sender, EventArgs eventArgs)
+        {
+            var evtData = (NotificationEventArgs)eventArgs;
+            NotificationFollowUp(evtData.Title, evtData.Message, evtData.JenisTindakLanjut, evtData.IdTindakLanjut);
         }
 
         /// <summary>
@@ -66,7 +69,7 @@ namespace evvovel.classes.notification
         public static void SendNotificationStatic(string title, string message, DateTime? notifyTime = null, string jenis_tindak_lanjut = "", int id_tindak_lanjut = 0)
         {
             var notificationManager = DependencyService.Get<INotificationManager>();
-            notificationManager.SendNotification(title, message, null, jenis_tindak_lanjut, id_tindak_lanjut);
+            notificationManager.SendNotification(title, message, notifyTime, jenis_tindak_lanjut, id_tindak_lanjut);
         }
 
         /// <summary>
