@@ -318,7 +318,7 @@ public static partial class Ppks
         "assessment-keluarga-miskin", "assessment-anak", "assessment-anak-yapi",
     };
 
-    /// <summary>The "Tidak Ada" answer of glmyal, as TambahTitikPpks.7.xaml.cs compares it.</summary>
+    /// <summary>The "Tidak Ada" answer of glmyal, as TambahTitikPpks.StatusPrelist.cs compares it.</summary>
     public const string MasalahLansiaTidakAdaId = "a6aed0df-534d-4338-9849-af0703406ddc";
 
     enum IdKind { Int, Text, Guid }
