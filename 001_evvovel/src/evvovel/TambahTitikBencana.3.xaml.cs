@@ -1,8 +1,0 @@
-using Xamarin.Forms;
-
-namespace evvovel
-{
-    public partial class TambahTitikBencana : ContentPage
-    {
-    }
-}
