@@ -102,7 +102,7 @@ namespace evvovel
             // This screen always sends Guid.Empty for this id.
             Guid sikspadu_tl_id = Guid.Empty;
             string tindak_lanjut = ((sikspadu_ref_data)KasusSikspaduDropDown.SelectedItem).tindak_lanjut;
-            string hasil_penugasan = ((Editor)this.PenugasanText).Text;
+            string hasil_penugasan = this.PenugasanText.Text;
             // Stays null when no photo was taken and is passed through as is. The coordinates may
             // likewise be "" if location capture failed.
             String path_dokumentasi_penugasan = path_foto_penugasan;

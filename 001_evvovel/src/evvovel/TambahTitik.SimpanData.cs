@@ -55,7 +55,7 @@ namespace evvovel
                 string is_mampu_akses_layanan_kesehatan = jawaban_kuesioner[1] == "True" ? jawaban_kuesioner[11] : "False";
                 // This is the same JSON round trip as the status filter, giving a
                 // master_pekerjaan_utama copy of the selected occupation.
-                appglobal.master_pekerjaan_utama TempMasterPekerjaanUtama = (appglobal.master_pekerjaan_utama)JsonConvert.DeserializeObject<appglobal.master_pekerjaan_utama>(JsonConvert.SerializeObject(PekerjaanDropDown.SelectedItem));
+                appglobal.master_pekerjaan_utama TempMasterPekerjaanUtama = JsonConvert.DeserializeObject<appglobal.master_pekerjaan_utama>(JsonConvert.SerializeObject(PekerjaanDropDown.SelectedItem));
                 int id_pekerjaan_utama_final = TempMasterPekerjaanUtama.id_pekerjaan_utama;
                 string pekerjaan_utama_final = TempMasterPekerjaanUtama.pekerjaan_utama;
                 // For id 89 the typed occupation text replaces the catalogue name. CheckPekerjaan
@@ -68,9 +68,9 @@ namespace evvovel
                 string catatan_pensurvey_final = CatatanPensurveyText.Text;
                 appglobal.AppGlobal.console_log("state", "try to insert data");
                 bool insert_investigasi_final = false;
-                // The batch type picks the endpoint: 3, 5, 4 and 6 each have their own call with
-                // extra fields, and every other value uses the general call.
-                if (geotag_batch_type_id == 3)
+                // The batch type picks the endpoint: uji petik, dapodik, kartu and pkh each have their
+                // own call with extra fields, and every other value uses the general call.
+                if (geotag_batch_type_id == (int)appglobal.geotag_batch_type.uji_petik)
                 {
                     // These direct casts need each dropdown to hold items of exactly the cast
                     // type; the occupation lookup uses the JSON copy instead.
@@ -84,7 +84,7 @@ namespace evvovel
                     int nominal_potongan_final = Convert.ToInt32(appglobal.DataHandling.cleanUpFormatInt(NominalPotonganText.Text));
                     insert_investigasi_final = await appglobal.GeotagApiHandler.insertInvestigasiGeotag(kode_batch, nik_final, latitude_final, longitude_final, path_foto_survey, id_pekerjaan_utama_final, pekerjaan_utama_final, is_memiliki_rumah_layak_huni, is_memiliki_listri, memiliki_daya_listrik, is_memiliki_alat_elektronik, is_memiliki_sepeda_motor, is_memiliki_hewan_ternak, is_akses_sumber_air_minum_layak, is_akses_bahan_bakar_memasak_memadai, is_memiliki_pembiayaan_pendidikan_sekolah, is_mampu_akses_layanan_kesehatan, is_menyatakan_miskin_final, catatan_pensurvey_final, id_m_is_menerima_bantuan_final, nominal_diterima_final, id_m_is_dirupakan_sembako_final, nominal_sembako_final, id_m_is_ada_potongan_final, nominal_potongan_final, path_foto_undangan, "insert");
                 }
-                else if (geotag_batch_type_id == 5)
+                else if (geotag_batch_type_id == (int)appglobal.geotag_batch_type.dapodik)
                 {
                     string partisipasi_sekolah_final = ((appglobal.m_partisipasi_sekolah)PartisipasiSekolahDropdown.SelectedItem).partisipasi_sekolah;
                     string kelas_tertinggi_final = ((appglobal.m_kelas_tertinggi)KelasTertinggiDropdown.SelectedItem).kelas_tertinggi;
@@ -92,14 +92,14 @@ namespace evvovel
                     string alasan_tidak_sekolah_final = AlasanTidakSekolahText.Text;
                     insert_investigasi_final = await appglobal.GeotagApiHandler.insertInvestigasiDapodikGeotag(kode_batch, nik_final, latitude_final, longitude_final, path_foto_survey, id_pekerjaan_utama_final, pekerjaan_utama_final, is_memiliki_rumah_layak_huni, is_memiliki_listri, memiliki_daya_listrik, is_memiliki_alat_elektronik, is_memiliki_sepeda_motor, is_memiliki_hewan_ternak, is_akses_sumber_air_minum_layak, is_akses_bahan_bakar_memasak_memadai, is_memiliki_pembiayaan_pendidikan_sekolah, is_mampu_akses_layanan_kesehatan, is_menyatakan_miskin_final, catatan_pensurvey_final, partisipasi_sekolah_final, kelas_tertinggi_final, nama_sekolah_terakhir_final, alasan_tidak_sekolah_final, "insert");
                 }
-                else if (geotag_batch_type_id == 4)
+                else if (geotag_batch_type_id == (int)appglobal.geotag_batch_type.kartu)
                 {
                     int id_m_is_mendapatkan_kartu_final = ((appglobal.m_is_mendapatkan_kartu)IsMendapatkanKartuDropdown.SelectedItem).id_m_is_mendapatkan_kartu;
                     // This photo path is null when BuktiDistribusiKartuCek saw card id 0, so no
                     // card photo goes with that answer.
                     insert_investigasi_final = await appglobal.GeotagApiHandler.insertInvestigasiDistribusiKartuGeotag(kode_batch, nik_final, latitude_final, longitude_final, path_foto_survey, id_pekerjaan_utama_final, pekerjaan_utama_final, is_memiliki_rumah_layak_huni, is_memiliki_listri, memiliki_daya_listrik, is_memiliki_alat_elektronik, is_memiliki_sepeda_motor, is_memiliki_hewan_ternak, is_akses_sumber_air_minum_layak, is_akses_bahan_bakar_memasak_memadai, is_memiliki_pembiayaan_pendidikan_sekolah, is_mampu_akses_layanan_kesehatan, is_menyatakan_miskin_final, catatan_pensurvey_final, id_m_is_mendapatkan_kartu_final, path_foto_ktp_dan_kartu_bansos, "insert");
                 }
-                else if (geotag_batch_type_id == 6)
+                else if (geotag_batch_type_id == (int)appglobal.geotag_batch_type.pkh)
                 {
                     string kepemilikan_tempat_tinggal_final = ((appglobal.m_kepemilikan_tempat_tinggal)KepemilikanRumahDropdown.SelectedItem).kepemilikan_tempat_tinggal;
                     int pendapatan_per_bulan_final = Convert.ToInt32(appglobal.DataHandling.cleanUpFormatInt(PendapatanPerBulanText.Text));
@@ -503,7 +503,7 @@ namespace evvovel
             // chosen.
             if (PekerjaanDropDown.SelectedItem != null)
             {
-                appglobal.master_pekerjaan_utama TempMasterPekerjaanUtama = (appglobal.master_pekerjaan_utama)JsonConvert.DeserializeObject<appglobal.master_pekerjaan_utama>(JsonConvert.SerializeObject(PekerjaanDropDown.SelectedItem));
+                appglobal.master_pekerjaan_utama TempMasterPekerjaanUtama = JsonConvert.DeserializeObject<appglobal.master_pekerjaan_utama>(JsonConvert.SerializeObject(PekerjaanDropDown.SelectedItem));
                 int id_pekerjaan_utama_choosen = TempMasterPekerjaanUtama.id_pekerjaan_utama;
                 if (id_pekerjaan_utama_choosen == 89)
                 {
