@@ -605,11 +605,11 @@ namespace evvovel
             // The case table and id come from the case that is selected at send time.
             string sikspadu_transaction_table = ((appglobal.sikspadu_ref_data)KasusSikspaduDropDown.SelectedItem).sikspadu_transaction_table;
             int sikspadu_transaction_id = ((appglobal.sikspadu_ref_data)KasusSikspaduDropDown.SelectedItem).sikspadu_transaction_id;
-            Guid sync_guid = new Guid();
+            Guid ppks_assessment_id = new Guid();
 
             // Coordinates are sent as the label text, which stays as it was if no location was
             // obtained.
-            var insert_response = await appglobal.PpksApiHandler.insertPpksBantuan(user_name, sikspadu_transaction_table, sikspadu_transaction_id, sync_guid, latitude_bantuan.Text, longitude_bantuan.Text, bantuan_ppks);
+            var insert_response = await appglobal.PpksApiHandler.insertPpksBantuan(user_name, sikspadu_transaction_table, sikspadu_transaction_id, ppks_assessment_id, latitude_bantuan.Text, longitude_bantuan.Text, bantuan_ppks);
 
             // Insert sent
             if (insert_response == true)
