@@ -250,16 +250,11 @@ namespace evvovel
             {
                 var stream = await result.OpenReadAsync();
 
-                // The buffer is sized from stream.Length and kept until the next pick, so the same
-                // file is sent with every later save.
-                this.byte_file_sk = new byte[stream.Length];
-                int read = 0;
-                while (read < this.byte_file_sk.Length)
-                {
-                    int n = await stream.ReadAsync(this.byte_file_sk, read, this.byte_file_sk.Length - read);
-                    if (n == 0) break;
-                    read += n;
-                }
+                // The whole file is copied and kept until the next pick, so the same file is sent
+                // with every later save.
+                var ms = new MemoryStream();
+                await stream.CopyToAsync(ms);
+                this.byte_file_sk = ms.ToArray();
                 // The file name and content type travel with the bytes to updateJabatanSdm.
                 this.path_sk = result.FileName;
                 this.content_type = result.ContentType;

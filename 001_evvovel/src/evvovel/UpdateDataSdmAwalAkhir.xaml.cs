@@ -299,15 +299,9 @@ namespace evvovel
             {
                 Stream stream = await file.OpenReadAsync();
 
-                byte_file_sk_awal = new byte[stream.Length];
-
-                int readAwal = 0;
-                while (readAwal < byte_file_sk_awal.Length)
-                {
-                    int n = await stream.ReadAsync(byte_file_sk_awal, readAwal, byte_file_sk_awal.Length - readAwal);
-                    if (n == 0) break;
-                    readAwal += n;
-                }
+                var ms = new MemoryStream();
+                await stream.CopyToAsync(ms);
+                byte_file_sk_awal = ms.ToArray();
 
                 path_sk_awal = file.FileName;
                 content_type_awal = file.ContentType;
@@ -329,15 +323,9 @@ namespace evvovel
             {
                 Stream stream = await file.OpenReadAsync();
 
-                byte_file_sk = new byte[stream.Length];
-
-                int readSk = 0;
-                while (readSk < byte_file_sk.Length)
-                {
-                    int n = await stream.ReadAsync(byte_file_sk, readSk, byte_file_sk.Length - readSk);
-                    if (n == 0) break;
-                    readSk += n;
-                }
+                var ms = new MemoryStream();
+                await stream.CopyToAsync(ms);
+                byte_file_sk = ms.ToArray();
 
                 path_sk = file.FileName;
                 content_type = file.ContentType;
