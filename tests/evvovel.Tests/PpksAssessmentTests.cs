@@ -105,6 +105,23 @@ namespace evvovel.Tests
             }
         }
 
+        /// <summary>The guardian of the Sarijadi family (mother's name as given), a self-employed brother, with the KTP photo.</summary>
+        internal static void Guardian(HostProcess host, string mother)
+        {
+            foreach (var command in new[]
+            {
+                "type NikWaliText 3273012001750006", "type NokkWaliText 3273011504100002", "type NamaWaliText DEDI KURNIAWAN",
+                "pick PropinsiWaliDropDown JAWA BARAT", "pick KabWaliDropdown KOTA BANDUNG", "pick KecamatanWaliDropDown SUKASARI",
+                "pick KelurahanWaliDropDown SARIJADI", "type AlamatWaliText JL. SARIJADI BLOK 7 NO. 4", "pick StatusKawinWaliDropDown KAWIN",
+                "type TempatLahirWaliText BANDUNG", "date TanggalLahirWaliDt 1975-01-20", "type NamaIbuWaliText " + mother,
+                "pick PekerjaanWaliDropDown WIRASWASTA", "pick HubunganWaliDropDown Saudara",
+            })
+            {
+                host.Do(command);
+            }
+            Photo(host, "DokumentasiKTPWaliButton");
+        }
+
         /// <summary>A person of the register (seed "ppks.dtks"), past the NIK check to the questionnaire.</summary>
         internal static HostProcess OpenRegistered(Stage stage, string assignment, string nik, string nama)
         {
@@ -185,18 +202,7 @@ namespace evvovel.Tests
             Child(host, "Yatim", "AHMAD FAUZAN");
             host.Do("type NamaIbuText NENG");
             Choose(host, "KebutuhanAnakPicker", 9);
-            foreach (var command in new[]
-            {
-                "type NikWaliText 3273012001750006", "type NokkWaliText 3273011504100002", "type NamaWaliText DEDI KURNIAWAN",
-                "pick PropinsiWaliDropDown JAWA BARAT", "pick KabWaliDropdown KOTA BANDUNG", "pick KecamatanWaliDropDown SUKASARI",
-                "pick KelurahanWaliDropDown SARIJADI", "type AlamatWaliText JL. SARIJADI BLOK 7 NO. 4", "pick StatusKawinWaliDropDown KAWIN",
-                "type TempatLahirWaliText BANDUNG", "date TanggalLahirWaliDt 1975-01-20", "type NamaIbuWaliText SITI",
-                "pick PekerjaanWaliDropDown WIRASWASTA", "pick HubunganWaliDropDown Saudara",
-            })
-            {
-                host.Do(command);
-            }
-            Photo(host, "DokumentasiKTPWaliButton");
+            Guardian(host, "SITI");
             var screen = host.Do("tap Lanjut >>");
             Assert.Contains("- NIK & Nama Ayah tidak sesuai data Dukcapil.", screen);
             Assert.Contains("- NIK & Nama Ibu tidak sesuai data Dukcapil.", screen);
@@ -209,8 +215,8 @@ namespace evvovel.Tests
             Assert.Contains("Data berhasil disimpan!", Save(host));
 
             var anak = Saved(stage, "3273010909150005").individu.Single().anak;
-            Assert.Equal(("Yatim", "AHMAD FAUZI", "DEDI KURNIAWAN", "Saudara", "Rumah/Keluarga", "[\"Susu\"]"),
-                (anak["status_orang_tua"], anak["nama_ayah"], anak["nama_wali"], anak["hub_wali_dengan_anak"], anak["kategori_lokasi_han"], anak["list_kebutuhan_anak"]));
+            Assert.Equal(("Yatim", "AHMAD FAUZI", "DEDI KURNIAWAN", "WIRASWASTA", "Saudara", "Rumah/Keluarga", "[\"Susu\"]"),
+                (anak["status_orang_tua"], anak["nama_ayah"], anak["nama_wali"], anak["pekerjaan_utama_wali"], anak["hub_wali_dengan_anak"], anak["kategori_lokasi_han"], anak["list_kebutuhan_anak"]));
         }
 
         [Fact]

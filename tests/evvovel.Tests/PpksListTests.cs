@@ -189,7 +189,8 @@ namespace evvovel.Tests
             Identity(host, "Perempuan", "BELUM KAWIN", "2018-12-05", "NENG ROSMIATI", "PELAJAR/MAHASISWA", "Lanjut");
             Choose(host, "JenisPpksPicker", 3);
             host.Do("tap Lanjut");
-            Child(host, "Orang tua lengkap", "AHMAD");
+            Child(host, "Yatim", "AHMAD");
+            Guardian(host, "SITI HAJAR");
             Assert.Contains("NIK & Nama Ayah tidak sesuai data Dukcapil.", host.Do("tap Lanjut"));
             host.Do("answer Ok");
             host.Do("type NamaAyahText AHMAD FAUZI");
@@ -198,7 +199,7 @@ namespace evvovel.Tests
             Assert.Contains("label: 2. SITI AULIA (3273014512180010)", screen);
             Assert.Contains("label: Non Disabilitas (Anak Telantar)", screen);
             var anak = Member(stage, "3273010909150005", "3273014512180010").anak;
-            Assert.Equal(("AHMAD FAUZI", "NENG ROSMIATI", "Pendampingan keluarga"), (anak["nama_ayah"], anak["nama_ibu"], anak["rekomendasi"]));
+            Assert.Equal(("AHMAD FAUZI", "NENG ROSMIATI", "Pendampingan keluarga", "WIRASWASTA"), (anak["nama_ayah"], anak["nama_ibu"], anak["rekomendasi"], anak["pekerjaan_utama_wali"]));
         }
 
         [Fact]

@@ -224,7 +224,7 @@ namespace evvovel
                 string tgl_lahir_wali = TanggalLahirWaliDt.Date.ToString("dd-MM-yyyy");
                 string nama_gadis_ibu_kandung_wali = NamaIbuWaliText.Text;
 
-                master_pekerjaan_utama datapekerjaanWali = (master_pekerjaan_utama)PekerjaanSekarangDropDown.SelectedItem;
+                master_pekerjaan_utama datapekerjaanWali = (master_pekerjaan_utama)PekerjaanWaliDropDown.SelectedItem;
 
                 int id_pekerjaan_utama_wali = datapekerjaanWali.id_pekerjaan_utama;
                 string PEKERJAAN_UTAMA_WALI = datapekerjaanWali.pekerjaan_utama;

@@ -260,7 +260,7 @@ namespace evvovel
                         string tmp_lahir_wali = TempatLahirWaliText.Text;
                         string tgl_lahir_wali = TanggalLahirWaliDt.Date.ToString("dd-MM-yyyy");
                         string nama_gadis_ibu_kandung_wali = NamaIbuWaliText.Text;
-                        master_pekerjaan_utama PekerjaanSekarang = (master_pekerjaan_utama)PekerjaanSekarangDropDown.SelectedItem;
+                        master_pekerjaan_utama PekerjaanSekarang = (master_pekerjaan_utama)PekerjaanWaliDropDown.SelectedItem;
                         int id_pekerjaan_utama_wali = PekerjaanSekarang.id_pekerjaan_utama;
                         string pekerjaan_utama_wali = PekerjaanSekarang.pekerjaan_utama;
                         if (id_pekerjaan_utama_wali == 89)
