@@ -306,6 +306,22 @@ namespace evvovel.Tests
         }
 
         [Fact]
+        public void A_list_load_the_server_refuses_warns_and_filter_sort_and_reset_then_do_nothing()
+        {
+            using var stage = new Stage();
+            var host = stage.LogIn("andi", "andi123");
+            foreach (var session in stage.State.Sessions.Values)
+            {
+                session.Ended = true;
+            }
+            Assert.Contains("Data gagal dimuat", host.Do("tap ShowTablePpksButton"));
+            host.Do("answer Ok");
+            Assert.DoesNotContain("cannot", host.Do("tap FilterDataButton"));
+            Assert.DoesNotContain("cannot", host.Do("tap ResetDataButton"));
+            Assert.DoesNotContain("Pilih Urutan Data", host.Do("tap SortListButton"));
+        }
+
+        [Fact]
         public void A_person_delete_without_a_connection_warns_and_shows_the_list_again()
         {
             using var stage = new Stage();

@@ -84,7 +84,7 @@ namespace evvovel
         }
         /// <summary>
         /// Public and awaitable so callers can trigger a reload; on any failure it logs, shows the
-        /// list again and returns false instead of throwing.
+        /// list again, warns the user and returns false instead of throwing.
         /// </summary>
         public async System.Threading.Tasks.Task<bool> refreshListData()
         {
@@ -103,6 +103,7 @@ namespace evvovel
             {
                 AppGlobal.console_log("err lokasi survey", e.Message+e.StackTrace);
                 displayListData();
+                await DisplayAlert("Peringatan", "Data gagal dimuat", "Ok");
                 return false;
             }
         }
@@ -124,6 +125,11 @@ namespace evvovel
 		
 		void FilterData(object sender, EventArgs e)
         {
+            // A failed load leaves no list to filter, sort or reset.
+            if (ppks_assessment_public_data == null)
+            {
+                return;
+            }
             // Both sides are upper-cased, so matching ignores case; an empty filter brings back
             // the whole list.
             string filter_string = filter_string_text.Text.ToUpper();
@@ -157,6 +163,10 @@ namespace evvovel
         /// </summary>
         async void SortList(object sender, EventArgs e)
         {
+            if (filtered_ppks_assessment_public_data == null)
+            {
+                return;
+            }
             string[] sortOptions = { "Tanggal Terakhir", "Judul" };
             string res = await DisplayActionSheet("Pilih Urutan Data", "Batal", null, sortOptions);
 
@@ -176,6 +186,10 @@ namespace evvovel
         /// </summary>
         void ResetData(object sender, EventArgs e)
         {
+            if (ppks_assessment_public_data == null)
+            {
+                return;
+            }
             filter_string_text.Text = "";
             filtered_ppks_assessment_public_data = ppks_assessment_public_data.OrderByDescending(f => f.tanggal_diproses).ToList();
             projectList();
